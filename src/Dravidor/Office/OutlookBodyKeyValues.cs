@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+namespace Dravidor.Office
+{
+    public class OutlookBodyKeyValues : Dictionary<string, string>
+    {
+        public string ReplaceKeys(string body, bool isBodyHtml)
+        {
+            string BodyNew = body;
+
+            foreach (KeyValuePair<string, string> keyvalue in this)
+            {
+                string ReplaceText = keyvalue.Value;
+                // Only Environment.NewLine is converted, so a lone "\n" in a value stays as is.
+                if (isBodyHtml)
+                    ReplaceText = ReplaceText.Replace(Environment.NewLine, "<br>");
+
+                // Replacements run in dictionary order, so a value containing another key may
+                // itself be replaced later.
+                BodyNew = BodyNew.Replace(keyvalue.Key, ReplaceText);
+            }
+
+            return BodyNew;
+        }
+    }
+}

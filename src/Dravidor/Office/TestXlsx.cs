@@ -1,0 +1,17 @@
+namespace Dravidor.Office
+{
+    public class TestXlsx : XlsxCreatorBase
+    {
+        public TestXlsx(string path) : base(path) { }
+
+        /// <summary>
+        /// Reads IsDocumentValid first, then delegates file creation to the base class.
+        /// </summary>
+        public override void Create()
+        {
+            bool c = this.IsDocumentValid;
+
+            base.Create();
+        }
+    }
+}
