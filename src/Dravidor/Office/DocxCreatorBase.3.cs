@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using DocumentFormat.OpenXml.Packaging;
 
@@ -5,6 +7,33 @@ namespace Dravidor.Office
 {
     public abstract partial class DocxCreatorBase : OpenXmlPackageCreatorBase
     {
+        /// <summary>
+        /// Used only when GetCompanyLogoFileName returns no name.
+        /// </summary>
+        protected virtual Image LogoImage => null;
+        protected virtual ImageFormat LogoImageFormat => ImageFormat.Png;
+        protected virtual ImagePartType LogoImagePartType => ImagePartType.Png;
+
+        protected abstract string GetCompanyLogoFileName();
+
+        /// <summary>
+        /// The pixel size of the logo that AddCompanyLogo adds, or null when it adds none.
+        /// </summary>
+        private Size? GetCompanyLogoSize()
+        {
+            string logo = GetCompanyLogoFileName();
+            if (!string.IsNullOrEmpty(logo))
+            {
+                if (!File.Exists(logo))
+                    return null;
+                using (Image image = Image.FromFile(logo))
+                {
+                    return image.Size;
+                }
+            }
+            return LogoImage?.Size;
+        }
+
         protected void AddCompanyLogo()
         {
             string logo = GetCompanyLogoFileName();

@@ -111,6 +111,9 @@ namespace Dravidor.Office
         /// </summary>
         protected int Column1PercentWidth => 100 - Column0PercentWidth;
 
+        protected abstract string GetProjectName();
+        protected abstract string GetClientName();
+
         /// <summary>
         /// Rows for project and client are added only when their names are not null or empty; the
         /// date row is always added, so the table never ends up without rows.
