@@ -566,7 +566,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
             if (borders == null)
             {
                 borders = new TableBorders();
-                properties.Append(borders);
+                properties.TableBorders = borders;
             }
             else
                 borders.RemoveAllChildren();
@@ -831,7 +831,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
             {
                 properties = new TableCellProperties();
 
-                cell.Append(properties);
+                cell.PrependChild(properties);
             }
 
             return properties;
@@ -844,7 +844,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
             if (properties == null)
             {
                 properties = new TableRowProperties();
-                row.Append(properties);
+                row.PrependChild(properties);
             }
 
             // Row height is converted from millimetres by DocxCreatorBase.ToDxa and cast to uint,
@@ -870,9 +870,9 @@ namespace DocumentFormat.OpenXml.Wordprocessing
         public static void MergeCells(this TableCell cell, int numberOfCellsToMerge)
         {
             TableCellProperties properties = cell.GetProperties();
-            properties.Append(new TableCellWidth());
+            properties.TableCellWidth = new TableCellWidth();
             GridSpan gridSpan = new GridSpan() { Val = numberOfCellsToMerge };
-            properties.Append(gridSpan);
+            properties.GridSpan = gridSpan;
         }
 
         #endregion
