@@ -26,8 +26,11 @@ namespace Dravidor.Office.Tests
                 Assert.NotNull(main.FontTablePart);
                 Assert.NotNull(main.DocumentSettingsPart);
                 Assert.NotNull(main.ThemePart);
-                Assert.Equal(19, main.StyleDefinitionsPart.Styles.ChildElements.Count);
-                Assert.Equal(19, main.StylesWithEffectsPart.Styles.ChildElements.Count);
+                Assert.Equal(20, main.StyleDefinitionsPart.Styles.ChildElements.Count);
+                Assert.Equal(20, main.StylesWithEffectsPart.Styles.ChildElements.Count);
+                // Every paragraph style the body uses is defined, the bullets' ListParagraph too.
+                var styleIds = main.StyleDefinitionsPart.Styles.Elements<Style>().Select(s => s.StyleId.Value);
+                Assert.All(main.Document.Body.Descendants<ParagraphStyleId>(), used => Assert.Contains(used.Val.Value, styleIds));
                 // The bullets of AppendBullet refer to numbering id 1 at level 0.
                 Numbering numbering = main.NumberingDefinitionsPart.Numbering;
                 int abstractId = numbering.Elements<NumberingInstance>().Single(n => n.NumberID == 1).AbstractNumId.Val;

@@ -191,6 +191,7 @@ namespace Dravidor.Office
             styles.Append(GenerateStyleHeaderChar());
             styles.Append(GenerateStyleFooter());
             styles.Append(GenerateStyleFooterChar());
+            styles.Append(GenerateStyleListParagraph());
         }
 
         private static DocDefaults GenerateDocDefaults()
@@ -369,6 +370,18 @@ namespace Dravidor.Office
         private static Style GenerateStyleFooterChar()
         {
             return NewLinkedCharacterStyle("FooterChar", "Footer Char", FOOTER, 99);
+        }
+
+        /// <summary>
+        /// The style of AppendBullet's paragraphs; readers that meet an undefined style, as
+        /// LibreOffice does, may drop the bullet with it.
+        /// </summary>
+        private static Style GenerateStyleListParagraph()
+        {
+            Style style = NewStyle(StyleValues.Paragraph, "ListParagraph", "List Paragraph", NORMAL);
+            style.Append(new UIPriority { Val = 34 }, new PrimaryStyle());
+            style.Append(new StyleParagraphProperties(new Indentation { Left = "720" }, new ContextualSpacing()));
+            return style;
         }
 
         /// <summary>
