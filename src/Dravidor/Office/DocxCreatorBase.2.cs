@@ -224,11 +224,7 @@ namespace Dravidor.Office
 
         private static Style GenerateStyleHeading1()
         {
-            Style style = NewStyle(StyleValues.Paragraph, HEADING1, "heading 1", NORMAL, NORMAL, HEADING1_CHAR);
-            style.Append(new UIPriority { Val = 9 }, new PrimaryStyle());
-            style.Append(new StyleParagraphProperties(new KeepNext(), new KeepLines(), new SpacingBetweenLines { Before = "480", After = "0" }, new OutlineLevel { Val = 0 }));
-            style.Append(NewHeadingRunProperties(14, "365F91"));
-            return style;
+            return NewHeadingStyle(HEADING1, "heading 1", HEADING1_CHAR, "480", 0, 14, "365F91");
         }
 
         private static Style GenerateStyleHeading1Char()
@@ -240,11 +236,7 @@ namespace Dravidor.Office
 
         private static Style GenerateStyleHeading2()
         {
-            Style style = NewStyle(StyleValues.Paragraph, HEADING2, "heading 2", NORMAL, NORMAL, HEADING2_CHAR);
-            style.Append(new UIPriority { Val = 9 }, new PrimaryStyle());
-            style.Append(new StyleParagraphProperties(new KeepNext(), new KeepLines(), new SpacingBetweenLines { Before = "200", After = "0" }, new OutlineLevel { Val = 1 }));
-            style.Append(NewHeadingRunProperties(13, "4F81BD"));
-            return style;
+            return NewHeadingStyle(HEADING2, "heading 2", HEADING2_CHAR, "200", 1, 13, "4F81BD");
         }
 
         private static Style GenerateStyleHeading2Char()
@@ -405,6 +397,15 @@ namespace Dravidor.Office
             Style style = NewStyle(StyleValues.Character, styleId, name, "DefaultParagraphFont", null, link);
             style.CustomStyle = true;
             style.Append(new UIPriority { Val = uiPriority });
+            return style;
+        }
+
+        private static Style NewHeadingStyle(string styleId, string name, string link, string spacingBefore, int outlineLevel, int fontSizeInPoints, string colour)
+        {
+            Style style = NewStyle(StyleValues.Paragraph, styleId, name, NORMAL, NORMAL, link);
+            style.Append(new UIPriority { Val = 9 }, new PrimaryStyle());
+            style.Append(new StyleParagraphProperties(new KeepNext(), new KeepLines(), new SpacingBetweenLines { Before = spacingBefore, After = "0" }, new OutlineLevel { Val = outlineLevel }));
+            style.Append(NewHeadingRunProperties(fontSizeInPoints, colour));
             return style;
         }
 
