@@ -67,7 +67,9 @@ namespace Dravidor.Office.Tests
                     TableRow row = table.AddNewRow();
                     row.AddNewCell("percent", 10, 16, JustificationValues.Center);
                     row.AddNewCell("dxa", 10, 10, TableWidthUnitValues.Dxa).CentreVertically();
-                    row.AddNewCellNoSpacing("no spacing", 50).AddSingleTopAndDoubleBottomBorder();
+                    TableCell spanned = row.AddNewCellNoSpacing("no spacing", 50);
+                    spanned.AddSingleTopAndDoubleBottomBorder();
+                    spanned.MergeCells(2);
                     row.SetRowHeight(10);
                     table.AddNewRow(1, true).Elements<TableCell>().Single().MergeCells(3);
                     r.Body.Append(table);
@@ -93,6 +95,7 @@ namespace Dravidor.Office.Tests
                 Assert.Equal(TableVerticalAlignmentValues.Center, cells[1].TableCellProperties.TableCellVerticalAlignment.Val.Value);
                 Assert.Equal("NoSpacing", StyleOf(cells[2].Elements<Paragraph>().Single()));
                 Assert.Equal(BorderValues.Double, cells[2].TableCellProperties.TableCellBorders.BottomBorder.Val.Value);
+                Assert.Single(cells[2].TableCellProperties.Elements<TableCellWidth>());
                 TableCellProperties merged = rows[1].Elements<TableCell>().Single().TableCellProperties;
                 Assert.Equal(BorderValues.Nil, merged.TableCellBorders.BottomBorder.Val.Value);
                 Assert.Equal(3, merged.GridSpan.Val.Value);
