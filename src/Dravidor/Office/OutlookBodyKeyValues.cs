@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 
 namespace Dravidor.Office
 {
@@ -12,9 +13,10 @@ namespace Dravidor.Office
             foreach (KeyValuePair<string, string> keyvalue in this)
             {
                 string ReplaceText = keyvalue.Value;
-                // Only Environment.NewLine is converted, so a lone "\n" in a value stays as is.
+                // The value is HTML-encoded and only Environment.NewLine becomes a break, so a lone
+                // "\n" in a value stays as is.
                 if (isBodyHtml)
-                    ReplaceText = ReplaceText.Replace(Environment.NewLine, "<br>");
+                    ReplaceText = WebUtility.HtmlEncode(ReplaceText).Replace(Environment.NewLine, "<br>");
 
                 // Replacements run in dictionary order, so a value containing another key may
                 // itself be replaced later.
