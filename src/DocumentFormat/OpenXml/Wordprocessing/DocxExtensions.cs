@@ -489,7 +489,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
                     else
                         run.AppendBreak();
 
-                    run.Append(new Text(line));
+                    run.Append(new Text(line) { Space = SpaceProcessingModeValues.Preserve });
                 }
             }
         }
