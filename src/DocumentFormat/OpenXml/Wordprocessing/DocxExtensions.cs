@@ -85,8 +85,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
 
         public static Paragraph AppendBullet(this Body body, string text)
         {
-            // This constant is used as the list level and holds 0, the top level.
-            const int HYPERLINK_ZERO_MARGIN = 0;
+            const int TOP_LEVEL = 0;
             const int NUMBERING_ID = 1;
             // Every bullet uses numbering id 1 at level 0, so the document's numbering part must
             // define id 1 for the bullets to show. All bullets share one list.
@@ -102,7 +101,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
                     {
                         NumberingLevelReference = new NumberingLevelReference()
                         {
-                            Val = new Int32Value(HYPERLINK_ZERO_MARGIN)
+                            Val = new Int32Value(TOP_LEVEL)
                         },
                         NumberingId = new NumberingId()
                         {
