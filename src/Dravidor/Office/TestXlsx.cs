@@ -9,7 +9,7 @@ namespace Dravidor.Office
         /// </summary>
         public override void Create()
         {
-            bool c = this.IsDocumentValid;
+            _ = IsDocumentValid;
 
             base.Create();
         }
