@@ -168,15 +168,13 @@ namespace Dravidor.Office
                 CodePageSignature0 = "0000019F",
                 CodePageSignature1 = "00000000"
             };
-            font.Append(new OpenXmlElement[]
-            {
+            font.Append(
                 new Panose1Number { Val = "020F0502020204030204" },
                 new FontCharSet { Val = "00" },
                 new FontFamily { Val = FontFamilyValues.Swiss },
                 new Pitch { Val = FontPitchValues.Variable },
-                fontSignature
-            });
-            fonts.Append(new Font[] { font });
+                fontSignature);
+            fonts.Append(font);
             tablePart.Fonts = fonts;
         }
     }

@@ -349,7 +349,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
             if (styleId == null)
                 return null;
 
-            var properties = new ParagraphProperties(new OpenXmlElement[] { new ParagraphStyleId() { Val = styleId } });
+            var properties = new ParagraphProperties(new ParagraphStyleId() { Val = styleId });
             // The properties are appended rather than inserted. They end up first only when the
             // paragraph is still empty, as it is in the callers here.
             paragraph.Append(properties);            
@@ -427,11 +427,9 @@ namespace DocumentFormat.OpenXml.Wordprocessing
             {
                 var halfPoints = DocxCreatorBase.ToHalfPoints(fontSizeInPoints);
 
-                properties.Append(new OpenXmlElement[]
-                {
+                properties.Append(
                     new FontSize() { Val = halfPoints },
-                    new FontSizeComplexScript() { Val = halfPoints }
-                });
+                    new FontSizeComplexScript() { Val = halfPoints });
             }
 
             // RunProperties is appended before any Text in the run, because AddNewRunText calls
@@ -505,9 +503,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
         public static TableProperties SetDefaultProperties(this Table table, bool setStyleLightShading)
         {
             // The width argument of 100 is a percent, converted by ToPct in the overload it calls.
-            var properties = table.SetProperties(setStyleLightShading ? "LightShading" : null, 100, TableLayoutValues.Autofit);
-
-            return properties;
+            return table.SetProperties(setStyleLightShading ? "LightShading" : null, 100, TableLayoutValues.Autofit);
         }
 
         public static TableProperties SetProperties(this Table table, int widthPercent, TableLayoutValues layoutType)
@@ -528,11 +524,11 @@ namespace DocumentFormat.OpenXml.Wordprocessing
             var properties = new TableProperties();
 
             if (styleId != null)
-                properties.Append(new OpenXmlElement[] { new TableStyle() { Val = styleId } });
+                properties.Append(new TableStyle() { Val = styleId });
 
-            properties.Append(new OpenXmlElement[] { new TableWidth() { Width = width, Type = widthType } });
+            properties.Append(new TableWidth() { Width = width, Type = widthType });
 
-            properties.Append(new OpenXmlElement[] { new TableLayout() { Type = layoutType } });
+            properties.Append(new TableLayout() { Type = layoutType });
 
             // This appends a new TableProperties every time, even if the table already has one.
             // Calling it after GetProperties or RemoveBorders gives a second properties element.
@@ -691,18 +687,13 @@ namespace DocumentFormat.OpenXml.Wordprocessing
                 // A Dxa width is passed through DocxCreatorBase.ToDxa and any other unit through
                 // ToPct. The overloads call the Dxa value a width and the others a percent.
                 if (widthUnit == TableWidthUnitValues.Dxa)
-                {
-                    var w = DocxCreatorBase.ToDxa(width);
-                    widthString = w.ToString();
-                }
+                    widthString = DocxCreatorBase.ToDxa(width).ToString();
                 else
-                {
                     widthString = DocxCreatorBase.ToPct(width);
-                }
 
                 var tableCellWidth = new TableCellWidth() { Width = widthString, Type = widthUnit };
 
-                cell.Append(new OpenXmlElement[] { new TableCellProperties(new OpenXmlElement[] { tableCellWidth }) });
+                cell.Append(new TableCellProperties(tableCellWidth));
             }
 
             Paragraph paragraph = new Paragraph();
@@ -718,7 +709,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
                     paragraph.Append(paragraphProperties);
                 }
 
-                paragraphProperties.Append(new OpenXmlElement[] { new Justification() { Val = justification } });
+                paragraphProperties.Append(new Justification() { Val = justification });
             }
 
             paragraph.AddNewRunText(text, bold, setColourText1Lighter25Percent, fontSizeInPoints);
@@ -750,7 +741,7 @@ namespace DocumentFormat.OpenXml.Wordprocessing
 
                 var tableCellWidth = new TableCellWidth() { Width = widthString, Type = widthUnit };
 
-                cell.Append(new OpenXmlElement[] { new TableCellProperties(new OpenXmlElement[] { tableCellWidth }) });
+                cell.Append(new TableCellProperties(tableCellWidth));
             }
 
             // The paragraph passed in is appended as given, so it must not already belong to
