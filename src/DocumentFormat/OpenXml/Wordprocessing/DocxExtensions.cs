@@ -95,17 +95,17 @@ namespace DocumentFormat.OpenXml.Wordprocessing
                 {
                     ParagraphStyleId = new ParagraphStyleId()
                     {
-                        Val = new StringValue("ListParagraph")
+                        Val = "ListParagraph"
                     },
                     NumberingProperties = new NumberingProperties()
                     {
                         NumberingLevelReference = new NumberingLevelReference()
                         {
-                            Val = new Int32Value(TOP_LEVEL)
+                            Val = TOP_LEVEL
                         },
                         NumberingId = new NumberingId()
                         {
-                            Val = new Int32Value(NUMBERING_ID)
+                            Val = NUMBERING_ID
                         }
                     }
                 }
