@@ -142,7 +142,7 @@ namespace Dravidor.Office
             numberingPart.Numbering = new Numbering(abstractNum, numberingInstance);
         }
 
-        // Generates content of styleDefinitionsPart1.
+        // Generates content of styleDefinitionsPart.
         private static void GenerateStyleDefinitionsPartContent(StyleDefinitionsPart styleDefinitionsPart)
         {
             // Ignorable lists only w14, the namespace prefix this part may use; consumers that do
